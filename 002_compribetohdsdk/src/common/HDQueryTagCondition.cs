@@ -12,7 +12,7 @@ namespace com.pribeto.hdsdk.common
         /// <summary>
         /// Holds the property ID that the condition compares against.
         /// </summary>
-        private byte tagPropID;
+        private int tagPropID;
 
         /// <summary>
         /// The relation is kept as a byte. Enum values must fit in 0..255, and the casts do no
@@ -44,12 +44,12 @@ namespace com.pribeto.hdsdk.common
             this.queryValue = queryValue;
         }
 
-        public byte getTagPropID()
+        public int getTagPropID()
         {
             return this.tagPropID;
         }
 
-        public void setTagPropID(byte tagPropID)
+        public void setTagPropID(int tagPropID)
         {
             this.tagPropID = tagPropID;
         }
