@@ -6,7 +6,7 @@ BIN      = bin/Debug/net48
 DOTNET   = dotnet build -nologo -v q
 export iHyperDB = $(CURDIR)/$(NATIVE)
 
-.PHONY: all native build test example run clean
+.PHONY: all native build test example clean
 
 all: build
 
@@ -17,24 +17,21 @@ $(NATIVE)/libhdKingAPI.so: stubs/hdKingAPI/*.c stubs/hdKingAPI/*.h
 	ln -sf ../libhdKingAPI.so $(NATIVE)/executable_x64/hdKingAPI.dll
 	ln -sf ../libhdKingAPI.so $(NATIVE)/executable_x86/hdKingAPI.dll
 
-$(NATIVE)/libkernel32.so: stubs/kernel32/*.c
-	mkdir -p $(NATIVE)
-	gcc -shared -fPIC -O2 -Wall -o $@ stubs/kernel32/*.c -ldl
-
-native: $(NATIVE)/libhdKingAPI.so $(NATIVE)/libkernel32.so
+native: $(NATIVE)/libhdKingAPI.so
 
 # Every output folder that loads the stand-ins gets symlinks to the one build of each.
-build:
+build: native
 	$(DOTNET) tests/Tests.csproj
+	$(DOTNET) 002_compribetohdsdk/example/example.csproj
+	for d in tests/$(BIN) 002_compribetohdsdk/example/$(BIN); do \
+	  ln -sf $(CURDIR)/$(NATIVE)/libhdKingAPI.so $$d/libhdKingAPI.so; \
+	done
 
 test: build
-	xvfb-run -a mono $(XUNIT) tests/$(BIN)/Tests.dll
+	xvfb-run -a mono $(XUNIT) tests/$(BIN)/Tests.dll -noshadow
 
 example: build
 	HDKINGAPI_STORE=$(CURDIR)/build/demo.store mono 002_compribetohdsdk/example/$(BIN)/example.exe 127.0.0.1 5678
-
-run: build
-	HDKINGAPI_STORE=$(CURDIR)/build/demo.store mono stubs/ExcelHost/$(BIN)/ExcelHost.exe
 
 clean:
 	rm -rf build */bin */obj */*/bin */*/obj tests/bin tests/obj
