@@ -6,7 +6,7 @@ BIN      = bin/Debug/net48
 DOTNET   = dotnet build -nologo -v q
 export iHyperDB = $(CURDIR)/$(NATIVE)
 
-.PHONY: all native build test example clean
+.PHONY: all native build test example run clean
 
 all: build
 
@@ -17,14 +17,20 @@ $(NATIVE)/libhdKingAPI.so: stubs/hdKingAPI/*.c stubs/hdKingAPI/*.h
 	ln -sf ../libhdKingAPI.so $(NATIVE)/executable_x64/hdKingAPI.dll
 	ln -sf ../libhdKingAPI.so $(NATIVE)/executable_x86/hdKingAPI.dll
 
-native: $(NATIVE)/libhdKingAPI.so
+$(NATIVE)/libkernel32.so: stubs/kernel32/*.c
+	mkdir -p $(NATIVE)
+	gcc -shared -fPIC -O2 -Wall -o $@ stubs/kernel32/*.c -ldl
+
+native: $(NATIVE)/libhdKingAPI.so $(NATIVE)/libkernel32.so
 
 # Every output folder that loads the stand-ins gets symlinks to the one build of each.
 build: native
 	$(DOTNET) tests/Tests.csproj
 	$(DOTNET) 002_compribetohdsdk/example/example.csproj
-	for d in tests/$(BIN) 002_compribetohdsdk/example/$(BIN); do \
+	$(DOTNET) stubs/ExcelHost/ExcelHost.csproj
+	for d in tests/$(BIN) 002_compribetohdsdk/example/$(BIN) stubs/ExcelHost/$(BIN); do \
 	  ln -sf $(CURDIR)/$(NATIVE)/libhdKingAPI.so $$d/libhdKingAPI.so; \
+	  ln -sf $(CURDIR)/$(NATIVE)/libkernel32.so $$d/libkernel32.so; \
 	done
 
 test: build
@@ -32,6 +38,9 @@ test: build
 
 example: build
 	HDKINGAPI_STORE=$(CURDIR)/build/demo.store mono 002_compribetohdsdk/example/$(BIN)/example.exe 127.0.0.1 5678
+
+run: build
+	HDKINGAPI_STORE=$(CURDIR)/build/demo.store mono stubs/ExcelHost/$(BIN)/ExcelHost.exe
 
 clean:
 	rm -rf build */bin */obj */*/bin */*/obj tests/bin tests/obj

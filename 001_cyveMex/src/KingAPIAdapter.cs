@@ -246,7 +246,7 @@ namespace cyveMex
             if (pFunc == IntPtr.Zero)
             {
                 MessageBox.Show("无法找到函数 tag3_query_id_by_name");
-                FreeLibrary(hModule);
+                release();
                 return 0;
             }
 
@@ -267,7 +267,7 @@ namespace cyveMex
             if (pFunc == IntPtr.Zero)
             {
                 MessageBox.Show("无法找到函数 pt3_query_tag_prop");
-                FreeLibrary(hModule);
+                release();
                 return "";
             }
 

@@ -49,6 +49,35 @@ namespace cyveMex
         public Pane calculatedDataPane;
 
         /// <summary>
+        /// Creates the panes of one Excel window, each hidden until shown, and maps each formula name to the pane
+        /// that writes it (a new pane is added here the same way, with its formula names).
+        /// </summary>
+        public TaskPanes(object window)
+        {
+            formulaMap = new Dictionary<string, Pane>();
+            timedPane = CreatePane(new TimedControl(), "自定义", window);
+            formulaMap["hd_PITimeDat"] = timedPane;
+            formulaMap["hd_TimeExpDat"] = timedPane;
+            currentValuePane = CreatePane(new CurrentValueControl(), "当前值", window);
+            formulaMap["hd_PICurrVal"] = currentValuePane;
+            archiveValuePane = CreatePane(new ArchiveValueControl(), "归档值", window);
+            formulaMap["hd_PIArcVal"] = archiveValuePane;
+            compressedPane = CreatePane(new CompressedControl(), "压缩数据", window);
+            formulaMap["hd_PICompDat"] = compressedPane;
+            sampledPane = CreatePane(new SampledControl(), "插补数据", window);
+            formulaMap["hd_PISampDat"] = sampledPane;
+            calculatedDataPane = CreatePane(new CalculatedDataControl(), "事件帧", window);
+            formulaMap["hd_PICalcDat"] = calculatedDataPane;
+        }
+
+        private Pane CreatePane(BasePaneControl control, string title, object window)
+        {
+            CustomTaskPane taskPane = Globals.ThisAddIn.CustomTaskPanes.Add(control, title, window);
+            taskPane.VisibleChanged += CustomTaskPane_VisibleChanged;
+            return new Pane { control = control, pane = taskPane };
+        }
+
+        /// <summary>
         /// Clears activePane whenever a pane becomes hidden, including when the user closes it, so
         /// the tracked pane never points at a hidden one.
         /// </summary>
