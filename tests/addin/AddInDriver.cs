@@ -22,7 +22,9 @@ namespace Tests.addin
 
         public AddInDriver()
         {
-            Host = AddInHost.Start(typeof(ThisAddIn));
+            AddInHost host = null;
+            WithMessageBoxes(() => host = AddInHost.Start(typeof(ThisAddIn)));
+            Host = host;
             AddIn = (ThisAddIn)Host.AddIn;
             Sheet = Host.Application.ActiveSheet;
         }
