@@ -52,7 +52,7 @@ namespace Tests.addin
             WriteTimed();
             Assert.Equal("=hd_PITimeDat(B1:D1,A2:A5,\"\", \"exact time\")", excel.Sheet.Range["B2"].Formula);
             Assert.Equal("B2:D5", excel.Sheet.Range["C3"].CurrentArray.get_Address(false, false));
-            Assert.Equal(true, excel.Sheet.Range["B2:D5"].HasArray);
+            Assert.True((bool)excel.Sheet.Range["B2:D5"].HasArray);
             Assert.Empty(excel.Visible);
         }
 
@@ -79,7 +79,7 @@ namespace Tests.addin
             Assert.True(AddInDriver.Find<System.Windows.Forms.RadioButton>(pane, "rb_raw").Checked);
 
             excel.Press(pane, "btn_clear");
-            Assert.Equal(false, excel.Sheet.Range["B2:D5"].HasArray);
+            Assert.False((bool)excel.Sheet.Range["B2:D5"].HasArray);
             Assert.Null(excel.Sheet.Range["D5"].Value2);
 
             excel.Select("H9");
@@ -122,7 +122,7 @@ namespace Tests.addin
         public void AboutShowsTheDialog()
         {
             excel.Click("btn_about");
-            Assert.Contains("cyveMex", excel.Messages.Single());
+            Assert.Contains("cyveMex 1.0.0.0", excel.Messages.Single());
         }
 
         [Fact]
