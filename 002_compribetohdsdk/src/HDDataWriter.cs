@@ -344,9 +344,6 @@ namespace com.pribeto.hdsdk
             int operState = HDSdkConstants.SUCCESS;
             int tagNum = tagIDList.Length;
             HDRecord[] records = new HDRecord[tagNum];
-            // Per-tag status codes from the native call go into this local array. They are not
-            // copied into the caller's errCodes.
-            int[] errcodes = new int[tagNum];
 
             for (int i = 0;i < tagNum;++i)
             {
@@ -354,7 +351,7 @@ namespace com.pribeto.hdsdk
                 records[i] = DataRecordToHDRecord(snapRecordList[i], dataType);
             }
 
-            operState = HDDataWriterAdatper.SaveTagsDataSnapshots(tagNum, tagIDList, records, errcodes);
+            operState = HDDataWriterAdatper.SaveTagsDataSnapshots(tagNum, tagIDList, records, ref errCodes);
 
             if (!(operState == HDSdkConstants.SUCCESS || operState == HDSdkConstants.SAVE_SNAPSHOTS_FAILED_PARTLY))
             {

@@ -327,6 +327,12 @@ namespace Tests.hdsdk
             e = Assert.Throws<HDSdkException>(() => manager.getDataWriter().saveSnapshot(id, Rec(T0 + 5, "3")));
             Assert.True(e.getErrorNum() < HDSdkConstants.SAVE_SNAPSHOTS_FAILED_PARTLY);
 
+            uint other = AddBasic("err.other", HDTagDataType.INT32, "1");
+            int[] codes = { 7, 7 };
+            Assert.Equal(HDSdkConstants.SAVE_SNAPSHOTS_FAILED_PARTLY, manager.getDataWriter().saveTagsSnapshots(new[] { other, id }, new[] { Rec(T0 + 90, "91"), Rec(T0 + 5, "4") }, ref codes[0]));
+            Assert.Equal(HDSdkConstants.SUCCESS, codes[0]);
+            Assert.True(codes[1] < HDSdkConstants.SAVE_SNAPSHOTS_FAILED_PARTLY);
+
             e = Assert.Throws<HDSdkException>(() => manager.getUserManager().modifyUserPassword("admin", "wrong", "x"));
             Assert.True(e.getErrorNum() < HDSdkConstants.SAVE_SNAPSHOTS_FAILED_PARTLY);
         }

@@ -13,7 +13,7 @@ namespace com.pribeto.hdsdk.adapter
         public static extern int SaveDataSnapshot(UInt32 tagID, ref HDRecord record);
 
         [DllImport("hdKingAPI.dll", EntryPoint = "sn3_save_snapshots", CallingConvention = CallingConvention.Cdecl)]
-        public static extern int SaveTagsDataSnapshots(Int32 nRecNum, UInt32[] tagIDArray, HDRecord[] records, Int32[] errCodes);
+        public static extern int SaveTagsDataSnapshots(Int32 nRecNum, UInt32[] tagIDArray, HDRecord[] records, ref Int32 errCodes);
 
         [DllImport("hdKingAPI.dll", EntryPoint = "ar3_save_disorder_records", CallingConvention = CallingConvention.Cdecl)]
         public static extern int SaveDataDisorderSnapshots(Int32 nRecNum, UInt32 tagID, HDRecord[] records, ref Int32 errCodes);
