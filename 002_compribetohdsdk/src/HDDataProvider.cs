@@ -618,12 +618,14 @@ namespace com.pribeto.hdsdk
                     break;
                 case HDTagDataType.FLOAT32:
                     // Floats are formatted through decimal, so large or small values print without
-                    // an exponent. NaN, infinity, or a value outside decimal's range makes this
-                    // cast throw OverflowException.
-                    hdDataRecord.setValueStr(Convert.ToString((decimal)hdRecord.value.fFloat32));
+                    // an exponent. NaN, infinity, or a value outside decimal's range overflows that
+                    // cast and is formatted as the float itself.
+                    try { hdDataRecord.setValueStr(Convert.ToString((decimal)hdRecord.value.fFloat32)); }
+                    catch (OverflowException) { hdDataRecord.setValueStr(Convert.ToString(hdRecord.value.fFloat32)); }
                     break;
                 case HDTagDataType.FLOAT64:
-                    hdDataRecord.setValueStr(Convert.ToString((decimal)hdRecord.value.fFloat64));
+                    try { hdDataRecord.setValueStr(Convert.ToString((decimal)hdRecord.value.fFloat64)); }
+                    catch (OverflowException) { hdDataRecord.setValueStr(Convert.ToString(hdRecord.value.fFloat64)); }
                     break;
                 case HDTagDataType.DIGITAL:
                     hdDataRecord.setValueStr(Convert.ToString(hdRecord.value.nDigital));

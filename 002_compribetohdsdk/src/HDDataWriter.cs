@@ -290,6 +290,7 @@ namespace com.pribeto.hdsdk
             // The record is passed by ref to the native writer. Any status other than SUCCESS
             // becomes an HDSdkException that carries that status as its error code.
             int operState = HDDataWriterAdatper.SaveDataSnapshot(tagID, ref record);
+            FreeRecordValues(record);
             if (operState != HDSdkConstants.SUCCESS)
             {
                 HDSdkException e = new HDSdkException("写入Tag点记录值出错", operState);
@@ -315,6 +316,7 @@ namespace com.pribeto.hdsdk
                 records[i] = DataRecordToHDRecord(dataRecords[i], dataType);
             }
             operState = HDDataWriterAdatper.SaveTagsDataDisorderSnapshots(tagNum, tagIDs, records, ref errCodes);
+            FreeRecordValues(records);
             // SAVE_SNAPSHOTS_FAILED_PARTLY counts as a normal result and is returned to the
             // caller, who must check errCodes to see which records failed. Every other non-success
             // status throws.
@@ -331,6 +333,7 @@ namespace com.pribeto.hdsdk
         {
             HDRecord record = DataRecordToHDRecord(snapRecord, dataType);
             int operState = HDDataWriterAdatper.modifyRecord(tagID, ref record);
+            FreeRecordValues(record);
             if (operState != HDSdkConstants.SUCCESS)
             {
                 HDSdkException e = new HDSdkException("修改Tag点记录值出错", operState);
@@ -352,6 +355,7 @@ namespace com.pribeto.hdsdk
             }
 
             operState = HDDataWriterAdatper.SaveTagsDataSnapshots(tagNum, tagIDList, records, ref errCodes);
+            FreeRecordValues(records);
 
             if (!(operState == HDSdkConstants.SUCCESS || operState == HDSdkConstants.SAVE_SNAPSHOTS_FAILED_PARTLY))
             {
@@ -375,6 +379,7 @@ namespace com.pribeto.hdsdk
             }
 
             int operState = HDDataWriterAdatper.SaveDataDisorderSnapshots(record_size, tagID, records, ref errCodes);
+            FreeRecordValues(records);
             if (!(operState == HDSdkConstants.SUCCESS || operState == HDSdkConstants.SAVE_SNAPSHOTS_FAILED_PARTLY))
             {
                 HDSdkException ex = new HDSdkException("乱序写入多个Tag点记录值出错", operState);
@@ -430,7 +435,7 @@ namespace com.pribeto.hdsdk
                     // terminating NUL.
                     int nStrbufLen = Encoding.Default.GetBytes(szValue).Length;
                     // StringToHGlobalAnsi allocates unmanaged memory. Only its address is kept in
-                    // pBuf, and this method does not free it.
+                    // pBuf; FreeRecordValues frees it after the native call.
                     str.pBuf = Marshal.StringToHGlobalAnsi(szValue).ToInt64();
                     // The length is cast to ushort, so a string whose encoding is 65535 bytes or
                     // more wraps around to a smaller length.
@@ -453,6 +458,20 @@ namespace com.pribeto.hdsdk
             }
             record.value = value;
             return record;
+        }
+
+        /// <summary>
+        /// Frees the value buffers that DataRecordToHDRecord allocated for STRING and BLOB records.
+        /// </summary>
+        private static void FreeRecordValues(params HDRecord[] records)
+        {
+            foreach (HDRecord record in records)
+            {
+                if (record.nTagType == (int)HDTagDataType.STRING || record.nTagType == (int)HDTagDataType.BLOB)
+                {
+                    Marshal.FreeHGlobal(new IntPtr(record.value.str.pBuf));
+                }
+            }
         }
     }
 }

@@ -931,11 +931,10 @@ namespace com.pribeto.hdsdk {
                     return false;
                 }
                 else {
-                    // Any other error is logged and also returns false. The exception object is
-                    // built only for its message and is never thrown.
+                    // Any other error is logged and thrown with its code.
                     HDSdkException e = new HDSdkException("判断是否存在tag名称出错！", ret);
                     logger.Error(e.Message);
-                    return false;
+                    throw e;
                 }
             }
         }
@@ -1077,12 +1076,13 @@ namespace com.pribeto.hdsdk {
                 int[] errorCodes = new Int32[tagNum];
 
                 // errorCodes[0] is passed by ref so that native code can write one code per tag
-                // into the array. An overall failure is only logged and not thrown. Callers
-                // therefore still get the list and must check each paired code.
+                // into the array. An overall failure throws; otherwise callers get the list and
+                // must check each paired code.
                 int ret = HDTagAdapter.tag3_query_tags_basic_info_by_name(attrMask, tagNum, tagNamesIntPtr, ref errorCodes[0]);
                 if (ret != HDSdkConstants.SUCCESS) {
                     HDSdkException e = new HDSdkException("查询所有Tag点，ErrorCode = " + ret, ret);
                     logger.Error("根据名字查询Tag点基础信息，ErrorCode =" + ret);
+                    throw e;
                 }
 
                 // Each structure is read back from the same buffer the names were written into,

@@ -684,7 +684,6 @@ int tag3_query_tags_basic_info_by_name(int64_t classMask, int tagNum, TagBasicIn
     if (!infos || !errCodes) return EC_NULL_ARGUMENT;
     if (tagNum <= 0) return EC_BAD_COUNT;
     if (!class_mask_valid(classMask)) return EC_BAD_TAG_CLASS;
-    int failed = 0;
     lock();
     for (int i = 0; i < tagNum; i++) {
         TagBasicInfo *b = &infos[i];
@@ -693,10 +692,10 @@ int tag3_query_tags_basic_info_by_name(int64_t classMask, int tagNum, TagBasicIn
         errCodes[i] = !t ? EC_TAGNAME_NOT_EXIST : !class_ok(classMask, t->p.c.nTagClass) ? EC_WRONG_TAG_CLASS : SUCCESS;
         if (errCodes[i] == SUCCESS) {
             b->nTagID = t->p.c.nTagID; b->nTagType = t->p.c.nTagType; b->nTagClass = t->p.c.nTagClass;
-        } else failed++;
+        }
     }
     unlock();
-    return failed ? EC_BASIC_INFO_FAILED_PARTLY : SUCCESS;
+    return SUCCESS;   /* unknown names are told by their own codes in errCodes */
 }
 
 /* ---- Query by conditions ---- */

@@ -30,7 +30,6 @@
 #define EC_BAD_RELATION           -16   /* a query condition's relation is not an HDQueryRelation */
 #define EC_BAD_QUERY_VALUE        -17   /* a numeric column is compared with a non-number */
 #define EC_BAD_HANDLE             -18   /* not a live handle of ut3_get_item_step/ut3_free_handle */
-#define EC_BASIC_INFO_FAILED_PARTLY -19 /* some names of tag3_query_tags_basic_info_by_name are unknown */
 #define EC_OLDER_THAN_SNAPSHOT    -20   /* time-ordered write older than the tag's newest record */
 #define EC_RECORD_NOT_FOUND       -21   /* ar3_modify_record: no record stamped at that time */
 #define EC_VALUE_TOO_LONG         -22   /* STRING/BLOB value longer than TAG_STRINGBLOB_LENGTH */

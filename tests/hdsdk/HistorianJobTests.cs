@@ -92,9 +92,11 @@ namespace Tests.hdsdk
 
             tag.setDesc("pump flow");
             tag.setEngUnits("l/s");
-            tags.modifyBasicTag(tag, new HDMask(HDBasicTagPropMask.TAG_COMM_PROP_DESCRIPTOR, 0));
+            tag.setDataOrder(HDCollectorDataOrder.ORDER_21);
+            tags.modifyBasicTag(tag, new HDMask(HDBasicTagPropMask.TAG_COMM_PROP_DESCRIPTOR, HDBasicTagPropMask.TAG_EXT_PROP_DATA_ORDER));
             HDTag changed = tags.getBasicTagById(id);
             Assert.Equal("pump flow", changed.getDesc());
+            Assert.Equal(HDCollectorDataOrder.ORDER_21, changed.GetDataOrder());
             Assert.Equal("m3/h", changed.getEngUnits());
 
             tags.deleteTagByName("job.basic");
@@ -256,6 +258,8 @@ namespace Tests.hdsdk
             Assert.Equal(HDSdkConstants.SAVE_SNAPSHOTS_FAILED_PARTLY, err);
             Assert.Equal(new[] { "4", "y" }, all.Take(2).Select(p => p.Key.getValueStr()).ToArray());
             Assert.NotEqual(HDSdkConstants.SUCCESS, all[2].Value);
+            uint big = AddBasic("snap.big", HDTagDataType.FLOAT64, "1E+30");
+            Assert.Equal("1E+30", provider.QuerySnapshotByTagID(big).getValueStr());
         }
 
         [Fact]

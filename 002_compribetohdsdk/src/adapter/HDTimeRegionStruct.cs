@@ -16,9 +16,9 @@ namespace com.pribeto.hdsdk.adapter
        /// The two closed flags choose whether each end of the range is inclusive, which moves the
        /// first timestamp as described for offset in HDStatsCalcStruct.
        /// </summary>
-       [FieldOffset(16)]
+       [FieldOffset(16), MarshalAs(UnmanagedType.U1)]
         public bool bleftclosed;
-       [FieldOffset(17)]
+       [FieldOffset(17), MarshalAs(UnmanagedType.U1)]
         public bool brightclosed;
     }
 }

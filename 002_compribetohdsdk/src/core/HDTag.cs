@@ -211,6 +211,7 @@ namespace com.pribeto.hdsdk.core
 			tagProp.nInstrumentPointType = this.getInstrumentPointType();
 			tagProp.nScanGroupID = this.getScanGroupID();
 			tagProp.scanGroupName = this.getScanGroupName();	     
+			tagProp.nDataOrder = (byte)this.GetDataOrder();
 			return tagProp;
 		}
 

@@ -91,10 +91,10 @@ namespace com.pribeto.hdsdk.domain.data
             int region_num = nTimeRegionNum;
             //创建 unmanaged 区 
             HDAlloc cls = new HDAlloc();
-            // Size is 24 bytes per region, for example 3 regions allocate 72 bytes. The pointer is
+            // Size is 20 bytes per region, for example 3 regions allocate 60 bytes. The pointer is
             // registered with HDAlloc so that release of this memory is tracked there rather than
             // by the returned struct.
-            calcstruct.lpItem = Marshal.AllocHGlobal(24 * region_num);
+            calcstruct.lpItem = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(HDTimeRegionStruct)) * region_num);
             cls.Addptr(calcstruct.lpItem);
 
             for (int index = 0; index < nTimeRegionNum; index++)
@@ -107,7 +107,7 @@ namespace com.pribeto.hdsdk.domain.data
                 int sizeTimeRegionStruct = Marshal.SizeOf(RegionStruct[index]);
                 // Passing true for fDeleteOld makes the marshaller free any native memory the
                 // destination slot already points to before writing.
-                Marshal.StructureToPtr(RegionStruct[index], IntPtr.Add(calcstruct.lpItem, index * 20), true);
+                Marshal.StructureToPtr(RegionStruct[index], IntPtr.Add(calcstruct.lpItem, index * sizeTimeRegionStruct), true);
             }
             calcstruct.percentgood = fPercentGood;
             calcstruct.sampletype = (byte)nSampleType;
