@@ -47,8 +47,9 @@ namespace cyveMex
         /// Sizes the output from the two input shapes, and the first matching branch wins. Tags in
         /// one row with timestamps in one column give timestamps × tags, e.g. tags A1:C1 and times
         /// A2:A5 give 4 rows × 3 columns. The mirrored shape gives tags × timestamps. Two vectors
-        /// with the same orientation give tag length × timestamp length. A zero row count on either
-        /// side gives 1 × 1. Any other shape is rejected.
+        /// with the same orientation give tag length × timestamp length. A zero row count on one
+        /// side gives 1 × 1 when the other side is empty too or has one row. Any other shape is
+        /// rejected.
         /// </summary>
         private bool CalculateOutputSize(RangeInfo tagNameInfo, RangeInfo timestampInfo, ref int outputRow, ref int outputColumn)
         {
