@@ -43,7 +43,7 @@ namespace cyveMex
         // A1 or A1:C4, "$" allowed, optionally after a sheet name ("Sheet1!" or "'My sheet'!").
         private static readonly Regex addressRegex = new Regex(@"^(?:(?:'[^']+'|[^'!:\s]+)!)?(\$?[A-Za-z]{1,3}\$?\d{1,7})(?::(\$?[A-Za-z]{1,3}\$?\d{1,7}))?$");
         private static readonly Regex cellRegex = new Regex(@"^(\$?)([A-Za-z]{1,3})(\$?)(\d{1,7})$");
-        private const int MaxRows = 1048576, MaxColumns = 16384;
+        protected const int MaxRows = 1048576, MaxColumns = 16384;
 
         public BasePaneControl()
         {

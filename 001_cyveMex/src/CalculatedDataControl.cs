@@ -102,7 +102,7 @@ namespace cyveMex
                     MessageBox.Show("时间段不足一个计算间隔。", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
-                if (rows > SampledControl.MaxRows)
+                if (rows > MaxRows)
                 {
                     MessageBox.Show("结果行数过多(" + rows + ")，请增大计算间隔。", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;

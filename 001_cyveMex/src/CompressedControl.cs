@@ -93,7 +93,7 @@ namespace cyveMex
                     MessageBox.Show("该时间段内没有数据。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
                 }
-                if (count > SampledControl.MaxRows)
+                if (count > MaxRows)
                 {
                     MessageBox.Show("结果行数过多(" + count + ")，请缩短时间段。", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;

@@ -256,7 +256,7 @@ namespace cyveMex
             // 调用函数 - 获取ID
             uint pTagID = 0;
             // pTagID starts at 0, so callers get 0 whenever the native call writes nothing.
-            var result = func(tagName, ref pTagID);
+            func(tagName, ref pTagID);
             return pTagID;
         }
 

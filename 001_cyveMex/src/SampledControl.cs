@@ -18,7 +18,6 @@ namespace cyveMex
 
         // 间隔: 正整数加单位 s/m/h/d, 例 30m, 1h, 1d
         private static readonly Regex intervalRegex = new Regex(@"^\s*(\d+)\s*([smhd])\s*$", RegexOptions.IgnoreCase);
-        internal const int MaxRows = 1048576;
 
         public SampledControl()
         {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Excel = Microsoft.Office.Interop.Excel;
-using cyveMex;
 
 namespace cyveMex
 {
@@ -210,7 +209,7 @@ namespace cyveMex
             SetText(paramList[1], control.tb_tags);
             SetText(paramList[2], control.tb_timestamp);
             SetText(outputRange, control.tb_output);
-            bool isRaw = paramList[4] == "interpolated" ? false : true;
+            bool isRaw = paramList[4] != "interpolated";
             control.rb_raw.Checked = isRaw;
             control.rb_inter.Checked = !isRaw;
         }

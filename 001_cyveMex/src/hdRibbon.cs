@@ -14,7 +14,7 @@ namespace cyveMex
         private ThisAddIn thisAddIn;
         private void hdRibbon_Load(object sender, RibbonUIEventArgs e)
         {
-            // The zalravex is cached once when the ribbon loads, and every click handler reads its
+            // The add-in is cached once when the ribbon loads, and every click handler reads its
             // panes and state through this field.
             this.thisAddIn = Globals.ThisAddIn;
             logger.Info("hdRibbon_Load load Globals.ThisAddIn");
@@ -48,7 +48,7 @@ namespace cyveMex
         }
         /// <summary>
         /// Returns true only when the pane's inputs were just wiped: on the first click, when no
-        /// pane is active and the zalravex is not in formula state, or when the active pane holds a
+        /// pane is active and the add-in is not in formula state, or when the active pane holds a
         /// different control type from this one. Reopening the same kind of pane keeps what the
         /// user typed.
         /// </summary>
@@ -116,7 +116,7 @@ namespace cyveMex
             Pane pane = thisAddIn.taskPanes[thisAddIn.currentWindowKey].archiveValuePane;
             pane.ShowOrHide(true);
             DateTime selectedtime = DateTime.Today;
-            DateTime time = new DateTime(selectedtime.Year, DateTime.Today.Month, DateTime.Today.Day, 0, 0, 0);
+            DateTime time = new DateTime(selectedtime.Year, selectedtime.Month, selectedtime.Day, 0, 0, 0);
             pane.control.SetTime(time.ToString("yyyy-M-d HH:mm:ss"));
         }
         private void btn_current_Click(object sender, RibbonControlEventArgs e)
@@ -164,7 +164,7 @@ namespace cyveMex
             Pane pane = thisAddIn.taskPanes[thisAddIn.currentWindowKey].compressedPane;
             pane.ShowOrHide(true);
             DateTime selectedtime = DateTime.Today;
-            DateTime nowTime = new DateTime(selectedtime.Year, DateTime.Today.Month, DateTime.Today.Day, 0, 0, 0);
+            DateTime nowTime = new DateTime(selectedtime.Year, selectedtime.Month, selectedtime.Day, 0, 0, 0);
             // The end is the current moment, so the range length depends on when the button is
             // clicked. At 09:30 it covers 9.5 hours.
             pane.control.SetTimeRange(nowTime.ToString("yyyy-M-d HH:mm:ss"), DateTime.Now.ToString("yyyy-M-d HH:mm:ss"));
@@ -219,7 +219,7 @@ namespace cyveMex
             Pane pane = thisAddIn.taskPanes[thisAddIn.currentWindowKey].sampledPane;
             pane.ShowOrHide(true);
             DateTime selectedtime = DateTime.Today;
-            DateTime nowTime = new DateTime(selectedtime.Year, DateTime.Today.Month, DateTime.Today.Day, 0, 0, 0);
+            DateTime nowTime = new DateTime(selectedtime.Year, selectedtime.Month, selectedtime.Day, 0, 0, 0);
             pane.control.SetTimeRange(nowTime.ToString("yyyy-M-d HH:mm:ss"), DateTime.Now.ToString("yyyy-M-d HH:mm:ss"));
             pane.control.SetInterval("1h");
         }
@@ -324,7 +324,7 @@ namespace cyveMex
             string app = thisAddIn.Application.Path;
             // The host's install path decides which about dialog is shown. Any path containing
             // "WPS" gets the WPS variant, and every other host gets the default one.
-            if (app.Contains("WPS")==true) { 
+            if (app.Contains("WPS")) { 
                 BasePaneControl.SdkdialogAboutWPS();
             }
             else { BasePaneControl.SdkdialogAbout(); }
