@@ -37,11 +37,11 @@ namespace com.pribeto.hdsdk {
 
             HDMaskStruct maskStruct = mask.TransToMaskStruct();
 
-            String engName = "";
+            String nodeName = "";
 
-            // The engineering name is passed as an empty string. tagID receives the new ID from
+            // The node name is passed as an empty string. tagID receives the new ID from
             // the SDK but is not returned to the caller.
-            int ret = HDTagAdapter.pt3_add_tag(ref tagProp, ref maskStruct, engName, ref tagID);
+            int ret = HDTagAdapter.pt3_add_tag(ref tagProp, ref maskStruct, nodeName, ref tagID);
 
             if (ret != HDSdkConstants.SUCCESS) {
                 HDSdkException e = new HDSdkException("添加Tag报错！", ret);
@@ -64,12 +64,12 @@ namespace com.pribeto.hdsdk {
 
             UInt32 tagID = 0;
 
-            String engName = "";
+            String nodeName = "";
 
             HDMaskStruct maskStruct = mask.TransToMaskStruct();
 
             // tagID receives the new alarm tag ID but is not returned.
-            int ret = HDTagAdapter.am3_add_tag(ref tagProp, ref maskStruct, engName, ref tagID);
+            int ret = HDTagAdapter.am3_add_tag(ref tagProp, ref maskStruct, nodeName, ref tagID);
 
             if (ret != HDSdkConstants.SUCCESS) {
                 HDSdkException e = new HDSdkException("添加报警Tag报错！", ret);  
@@ -92,12 +92,12 @@ namespace com.pribeto.hdsdk {
 
             UInt32 tagID = 0;
 
-            String engName = "";
+            String nodeName = "";
 
             HDMaskStruct maskStruct = mask.TransToMaskStruct();
 
             // tagID receives the new statistics tag ID but is not returned.
-            int ret = HDTagAdapter.st3_add_tag(ref tagProp, ref maskStruct, engName, ref tagID);
+            int ret = HDTagAdapter.st3_add_tag(ref tagProp, ref maskStruct, nodeName, ref tagID);
 
             if (ret != HDSdkConstants.SUCCESS) {
                 HDSdkException e = new HDSdkException("添加统计Tag报错！", ret);
@@ -121,12 +121,12 @@ namespace com.pribeto.hdsdk {
 
             UInt32 tagID = 0;
 
-            String engName = "";
+            String nodeName = "";
 
             HDMaskStruct maskStruct = mask.TransToMaskStruct();
 
             // tagID receives the new calculated tag ID but is not returned.
-            int ret = HDTagAdapter.ca3_add_tag(ref tagProp, ref maskStruct, engName, ref tagID);
+            int ret = HDTagAdapter.ca3_add_tag(ref tagProp, ref maskStruct, nodeName, ref tagID);
 
             if (ret != HDSdkConstants.SUCCESS) {
                 HDSdkException e = new HDSdkException("添加计算Tag报错！", ret);
@@ -993,13 +993,13 @@ namespace com.pribeto.hdsdk {
         public List<HDCommonTagProp> queryAllTagsProp(long propMask, ref int tagNum) {
             logger.Debug("查询所有Tag点");
             List<HDCommonTagProp> tagsProp = new List<HDCommonTagProp>();
-            IntPtr tagsBasicInfo = IntPtr.Zero;
+            IntPtr tagsErrCodes = IntPtr.Zero;
 
             CommonTagProp commonTagProp;
             IntPtr tagsCommonProp = IntPtr.Zero;
 
             //调用sdk接口
-            int ret = HDTagAdapter.tag3_query_all_tags_prop(6L, ref tagNum, propMask, out tagsCommonProp, out tagsBasicInfo);
+            int ret = HDTagAdapter.tag3_query_all_tags_prop((long)HDTagClass.ALL, ref tagNum, propMask, out tagsCommonProp, out tagsErrCodes);
             if (ret != HDSdkConstants.SUCCESS) {
                 HDSdkException e = new HDSdkException("查询所有Tag点，ErrorCode = " + ret, ret);
                 logger.Error("查询所有Tag点，ErrorCode =" + ret);
@@ -1010,11 +1010,11 @@ namespace com.pribeto.hdsdk {
             // lie back to back, one CommonTagProp each. For example, with a size of 40, entry 2
             // starts at base + 80.
             if (tagNum > 0 && tagsCommonProp != System.IntPtr.Zero) {
-                int t_size = Marshal.SizeOf(typeof(CommonTagProp));
-                for (int t = 0; t < tagNum; t++) {
+                int propSize = Marshal.SizeOf(typeof(CommonTagProp));
+                for (int i = 0; i < tagNum; i++) {
                     // The address is computed through ToInt64, so the offset arithmetic also works
                     // on a 64-bit process.
-                    IntPtr tmpIntPtr = new IntPtr(tagsCommonProp.ToInt64() + t * t_size);
+                    IntPtr tmpIntPtr = new IntPtr(tagsCommonProp.ToInt64() + i * propSize);
                     commonTagProp = (CommonTagProp)Marshal.PtrToStructure(tmpIntPtr, typeof(CommonTagProp));
 
                     HDCommonTagProp commTagProp = HDCommonTagProp.getBasicTagFromAllProps(commonTagProp);
@@ -1043,7 +1043,7 @@ namespace com.pribeto.hdsdk {
             // tagNum must equal the number of names. A mismatch throws with code -1 before
             // anything is allocated.
             if (tagNames.Length != tagNum) {
-                HDSdkException e = new HDSdkException("根据名字查询Tag点基础信息，点名数与tagNum不符", -1);
+                HDSdkException e = new HDSdkException("根据名字查询Tag点基础信息，点名数与tagNum不符", HDSdkConstants.GENERAL_ERROR);
                 logger.Error("根据名字查询Tag点基础信息，点名数与tagNum不符");
                 throw e;
             }
@@ -1060,25 +1060,25 @@ namespace com.pribeto.hdsdk {
             int tagBasicInfoSize = Marshal.SizeOf(typeof(TagBasicInfo));
             // One contiguous buffer holds all the structures at a stride of one TagBasicInfo. For
             // example, with a size of 100, the third name starts at offset 200.
-            IntPtr tagNamesIntPtr = Marshal.AllocHGlobal(tagNames.Length * tagBasicInfoSize);
+            IntPtr tagBasicIntPtr = Marshal.AllocHGlobal(tagNames.Length * tagBasicInfoSize);
 
             try {
                 for (int i = 0; i < tagNum; i++) {
-                    IntPtr tmpIntPtr = new IntPtr(tagNamesIntPtr.ToInt64() + i * tagBasicInfoSize);
+                    IntPtr tmpIntPtr = new IntPtr(tagBasicIntPtr.ToInt64() + i * tagBasicInfoSize);
                     // The false flag is used because newly allocated memory holds no earlier
                     // structure to release.
                     Marshal.StructureToPtr(tagBasic[i], tmpIntPtr, false);
                 }
 
-                // A value of -1 has every bit set, so every attribute is requested.
-                Int64 attrMask = -1;
+                // A value of -1 has every bit set, so every tag class is queried.
+                Int64 tagClassMask = -1;
 
                 int[] errorCodes = new Int32[tagNum];
 
                 // errorCodes[0] is passed by ref so that native code can write one code per tag
                 // into the array. An overall failure throws; otherwise callers get the list and
                 // must check each paired code.
-                int ret = HDTagAdapter.tag3_query_tags_basic_info_by_name(attrMask, tagNum, tagNamesIntPtr, ref errorCodes[0]);
+                int ret = HDTagAdapter.tag3_query_tags_basic_info_by_name(tagClassMask, tagNum, tagBasicIntPtr, ref errorCodes[0]);
                 if (ret != HDSdkConstants.SUCCESS) {
                     HDSdkException e = new HDSdkException("查询所有Tag点，ErrorCode = " + ret, ret);
                     logger.Error("根据名字查询Tag点基础信息，ErrorCode =" + ret);
@@ -1088,7 +1088,7 @@ namespace com.pribeto.hdsdk {
                 // Each structure is read back from the same buffer the names were written into,
                 // and is paired with that tag's error code.
                 for (int j = 0; j < tagNum; j++) {
-                    IntPtr tmpIntPtr = new IntPtr(tagNamesIntPtr.ToInt64() + j * tagBasicInfoSize);
+                    IntPtr tmpIntPtr = new IntPtr(tagBasicIntPtr.ToInt64() + j * tagBasicInfoSize);
                     tagBasic[j] = (TagBasicInfo)Marshal.PtrToStructure(tmpIntPtr, typeof(TagBasicInfo));
 
                     HDTagBasicInfo tagBasicInfo = HDTagBasicInfo.getBasicTagInfo(tagBasic[j]);
@@ -1099,7 +1099,7 @@ namespace com.pribeto.hdsdk {
                 }
             } finally {
                 // finally releases the buffer even if marshalling or conversion throws.
-                Marshal.FreeHGlobal(tagNamesIntPtr);
+                Marshal.FreeHGlobal(tagBasicIntPtr);
             }
 
             logger.Debug("查询所有Tag点结束");

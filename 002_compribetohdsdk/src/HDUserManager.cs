@@ -192,7 +192,7 @@ namespace com.pribeto.hdsdk
             // A non-zero result means no handle was returned, so nothing is freed on this path.
             int nRes = HDUserAdapter.sc3_query_all_users(ref queryHandle);
 
-            if (nRes != 0)
+            if (nRes != HDSdkConstants.SUCCESS)
             {
                 HDSdkException hde = new HDSdkException("获取所有用户接口调用出错, ErrorCode = " + nRes, nRes);
                 logger.Error("获取所有用户接口调用出错, ErrorCode = " + nRes);
@@ -201,12 +201,12 @@ namespace com.pribeto.hdsdk
             }
 
             HDUserStruct userStru = new HDUserStruct();
-            HDAlloc ra = new HDAlloc();
+            HDAlloc allocator = new HDAlloc();
 
             // Each step gets its own unmanaged buffer sized to HDUserStruct; all buffers are
-            // recorded in ra.
+            // recorded in allocator.
             IntPtr stepOutPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(System.Runtime.InteropServices.Marshal.SizeOf(userStru));
-            ra.Addptr(stepOutPtr);
+            allocator.Addptr(stepOutPtr);
             nRes = HDCommAdapter.ut3_get_item_step(queryHandle, stepOutPtr);
             // Stops only on ITERATOR_QUERY_END; any other failing step is logged and skipped, so
             // the list may hold fewer users than the server has.
@@ -224,7 +224,7 @@ namespace com.pribeto.hdsdk
 
                 //重新分配结构体的内存空间
                 stepOutPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(System.Runtime.InteropServices.Marshal.SizeOf(userStru));
-                ra.Addptr(stepOutPtr);
+                allocator.Addptr(stepOutPtr);
                 nRes = HDCommAdapter.ut3_get_item_step(queryHandle, stepOutPtr);
             }
             // The query handle is released only after iteration ends; an exception thrown inside

@@ -65,7 +65,7 @@ enum { CLASS_BASIC = 0, CLASS_ALARM = 1, CLASS_STATS = 2, CLASS_CALC = 3, CLASS_
 
 typedef struct { int32_t nSec; int16_t nMsec; } HDTime;                            /* 8 */
 typedef struct { HDTime left, right; uint8_t bLeftClosed, bRightClosed; } HDTimeRegion; /* 20 */
-typedef struct { int64_t pBuf; uint16_t nLenBuf; int16_t undefined; } StrBlob;    /* 16 */
+typedef struct { int64_t pBuf; uint16_t nLenBuf; int16_t reserved; } StrBlob;    /* 16 */
 typedef struct {          /* a struct, not a union: every member has its own place */
     int8_t nInt8; int16_t nInt16; int32_t nInt32; float fFloat32; double fFloat64;
     int8_t nDigital; StrBlob str;

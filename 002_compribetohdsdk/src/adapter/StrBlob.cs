@@ -11,6 +11,6 @@ namespace com.pribeto.hdsdk.adapter
         /// </summary>
         public long pBuf;            /*!< 缓冲区地址 */
         public ushort nLenBuf;       /*!< 缓冲区长度 */
-        public short undefined;
+        public short reserved;
     }
 }

@@ -128,8 +128,8 @@ namespace com.pribeto.hdsdk.common
     /// </summary>
     public static readonly int TAG_QUERY_ID_INSTRUMENT_POINT = 100;
     public static readonly int TAG_QUERY_ID_INSTRUMENT_POINT_TYPE = 101;
-    public static readonly int TAG_QUERY_ID_QUERY_IDLECTOR_NAME = 102;
-    public static readonly int TAG_QUERY_ID_QUERY_IDLECTOR_ID = 103;
+    public static readonly int TAG_QUERY_ID_COLLECTOR_NAME = 102;
+    public static readonly int TAG_QUERY_ID_COLLECTOR_ID = 103;
     public static readonly int TAG_QUERY_ID_DEVICE_NAME = 104;
     public static readonly int TAG_QUERY_ID_DEVICE_ID = 105;
     public static readonly int TAG_QUERY_ID_SCAN_GROUP_NAME = 106;

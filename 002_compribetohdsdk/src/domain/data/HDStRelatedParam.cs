@@ -87,27 +87,26 @@ namespace com.pribeto.hdsdk.domain.data
             calcstruct.nStatsType = (byte)nStatsType;
             calcstruct.nTimeRegionNum = nTimeRegionNum;
 
-            HDTimeRegionStruct[] RegionStruct = new HDTimeRegionStruct[nTimeRegionNum];
-            int region_num = nTimeRegionNum;
+            HDTimeRegionStruct[] regionStructs = new HDTimeRegionStruct[nTimeRegionNum];
             //创建 unmanaged 区 
-            HDAlloc cls = new HDAlloc();
+            HDAlloc allocator = new HDAlloc();
             // Size is 20 bytes per region, for example 3 regions allocate 60 bytes. The pointer is
             // registered with HDAlloc so that release of this memory is tracked there rather than
             // by the returned struct.
-            calcstruct.lpItem = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(HDTimeRegionStruct)) * region_num);
-            cls.Addptr(calcstruct.lpItem);
+            calcstruct.lpItem = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(HDTimeRegionStruct)) * nTimeRegionNum);
+            allocator.Addptr(calcstruct.lpItem);
 
             for (int index = 0; index < nTimeRegionNum; index++)
             {
                 HDTimeRegion region = pTimeRegion[index];
-                RegionStruct[index].left = HDSdkUtils.ConvertDateTimeToHDTime(region.getLeftTime());
-                RegionStruct[index].right = HDSdkUtils.ConvertDateTimeToHDTime(region.getRightTime());
-                RegionStruct[index].bleftclosed = region.getLeftClose();
-                RegionStruct[index].brightclosed = region.getRightClose();
-                int sizeTimeRegionStruct = Marshal.SizeOf(RegionStruct[index]);
+                regionStructs[index].left = HDSdkUtils.ConvertDateTimeToHDTime(region.getLeftTime());
+                regionStructs[index].right = HDSdkUtils.ConvertDateTimeToHDTime(region.getRightTime());
+                regionStructs[index].bleftclosed = region.getLeftClose();
+                regionStructs[index].brightclosed = region.getRightClose();
+                int sizeTimeRegionStruct = Marshal.SizeOf(regionStructs[index]);
                 // Passing true for fDeleteOld makes the marshaller free any native memory the
                 // destination slot already points to before writing.
-                Marshal.StructureToPtr(RegionStruct[index], IntPtr.Add(calcstruct.lpItem, index * sizeTimeRegionStruct), true);
+                Marshal.StructureToPtr(regionStructs[index], IntPtr.Add(calcstruct.lpItem, index * sizeTimeRegionStruct), true);
             }
             calcstruct.percentgood = fPercentGood;
             calcstruct.sampletype = (byte)nSampleType;

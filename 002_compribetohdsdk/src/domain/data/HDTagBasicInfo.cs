@@ -32,12 +32,12 @@ namespace com.pribeto.hdsdk.domain.data
         {
             // The native type and class codes are cast straight to the enums, so a code that has
             // no enum member is kept as an unnamed enum value.
-            HDTagBasicInfo tagbasictagInfo = new HDTagBasicInfo();
-            tagbasictagInfo.name = info.tagName;
-            tagbasictagInfo.id = info.nTagID;
-            tagbasictagInfo.tagClass = (HDTagClass)info.nTagClass;
-            tagbasictagInfo.tagDataType = (HDTagDataType)info.nTagType;
-            return tagbasictagInfo;
+            HDTagBasicInfo tagBasicInfo = new HDTagBasicInfo();
+            tagBasicInfo.name = info.tagName;
+            tagBasicInfo.id = info.nTagID;
+            tagBasicInfo.tagClass = (HDTagClass)info.nTagClass;
+            tagBasicInfo.tagDataType = (HDTagDataType)info.nTagType;
+            return tagBasicInfo;
         }
     }
 }
