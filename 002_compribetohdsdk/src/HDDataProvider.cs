@@ -67,7 +67,6 @@ namespace com.pribeto.hdsdk
                 throw ex;
             }
 
-            List<HDDataRecord> ret = new List<HDDataRecord>();
             // 找到tag
             HDTag tag = dataMgr.getTagManager().getBasicTagById(tagID);
             //找到timeregion
@@ -78,9 +77,7 @@ namespace com.pribeto.hdsdk
             logger.Debug("查询数据类型Tag点历史原始记录！");
             // The tag's type is looked up again inside query_raw_records, because the STRING/BLOB
             // buffers are prepared there.
-            ret = query_raw_records(tagID, trs);
-
-            return ret;
+            return query_raw_records(tagID, trs);
         }
 
         /// <summary>
@@ -140,7 +137,7 @@ namespace com.pribeto.hdsdk
 
             // The moment is split into whole seconds and the millisecond remainder. For example,
             // 1500123 ms gives nSec 1500 and nMsec 123.
-            long interp_times = HDSdkUtils.GetMilliSeconds(interpTime);
+            long interp_time = HDSdkUtils.GetMilliSeconds(interpTime);
 
             //Init values
             for (int i = 0; i < tagsCount; ++i)
@@ -162,8 +159,8 @@ namespace com.pribeto.hdsdk
                     allocator.Addptr(p);
                     value.value.str.pBuf = (long)p;
                 }
-                value.nSec = (int)(interp_times / 1000);
-                value.nMsec = (short)(interp_times % 1000);
+                value.nSec = (int)(interp_time / 1000);
+                value.nMsec = (short)(interp_time % 1000);
 
                 records[i] = value;
             }
@@ -171,15 +168,13 @@ namespace com.pribeto.hdsdk
             // The enum value is passed to the native call as it stands, unlike
             // query_interp_records, which maps LINEAR to 0 and every other mode to 1.
             byte byMode = (byte)mode;
-            int ret = 0;
-            HDRecord[] values = new HDRecord[tagsCount];
             // The native side reads and writes the arrays starting at element 0. An empty nTagIDs
             // therefore throws IndexOutOfRangeException here, before the native call is made.
-            ret = HDDataAdapter.QueryTagsInterpRecordsByMode(byMode, tagsCount, ref nTagIDs[0], ref records[0], ref nErrors[0]);
+            int ret = HDDataAdapter.QueryTagsInterpRecordsByMode(byMode, tagsCount, ref nTagIDs[0], ref records[0], ref nErrors[0]);
 
             // Partial failure is not an exception. The call goes on, and the per-tag codes in
             // nErrors show which entries failed.
-            if (ret != 0 && ret != HDSdkConstants.QUERY_INTERP_RECORD_FAILED_PARTLY)
+            if (ret != HDSdkConstants.SUCCESS && ret != HDSdkConstants.QUERY_INTERP_RECORD_FAILED_PARTLY)
             {
                 HDSdkException ex = new HDSdkException("后台插值数据批量查询报错！", ret);
                 logger.Error("后台插值数据批量查询报错！ ErrorCode = " + ret);
@@ -195,13 +190,13 @@ namespace com.pribeto.hdsdk
             for (int i = 0; i < tagsCount; ++i)
             {
                 HDDataRecord hdrecord = null;
-                if (nErrors[i] == 0)
+                if (nErrors[i] == HDSdkConstants.SUCCESS)
                 {
                     HDRecord record = records[i];
                     hdrecord = HDRecordtoDataRecord(nTagIDs[i], record);
 
                     KeyValuePair<HDDataRecord, int> kv
-                        = new KeyValuePair<HDDataRecord, int>(hdrecord, 0);
+                        = new KeyValuePair<HDDataRecord, int>(hdrecord, HDSdkConstants.SUCCESS);
                     results.Add(kv);
                 }
                 else
@@ -274,7 +269,7 @@ namespace com.pribeto.hdsdk
 
             // The partial-success code checked here is SAVE_SNAPSHOTS_FAILED_PARTLY. Any other
             // non-zero code aborts the whole batch.
-            if (ret != 0 && ret != HDSdkConstants.SAVE_SNAPSHOTS_FAILED_PARTLY)
+            if (ret != HDSdkConstants.SUCCESS && ret != HDSdkConstants.SAVE_SNAPSHOTS_FAILED_PARTLY)
             {
                 HDSdkException ex = new HDSdkException("后台快照数据查询报错！", ret);
                 logger.Error("后台快照数据查询报错！ ErrorCode = " + ret);
@@ -289,12 +284,12 @@ namespace com.pribeto.hdsdk
             {
                 HDDataRecord hdrecord = null;
 
-                if (errorcodes[i] == 0)
+                if (errorcodes[i] == HDSdkConstants.SUCCESS)
                 {
                     HDRecord record = records[i];
                     hdrecord = HDRecordtoDataRecord(nTagIDs[i], record);
                     KeyValuePair<HDDataRecord, int> kv
-                        = new KeyValuePair<HDDataRecord, int>(hdrecord, 0);
+                        = new KeyValuePair<HDDataRecord, int>(hdrecord, HDSdkConstants.SUCCESS);
                     results.Add(kv);
                 }
                 else
@@ -379,9 +374,6 @@ namespace com.pribeto.hdsdk
                 throw ex;
             }
 
-            //得到最终结果
-            List<HDDataRecord> ret = new List<HDDataRecord>();
-
             // 得到标签定义
             HDTag tag = dataMgr.getTagManager().getBasicTagById(tagID);
             //匹配数据类型
@@ -414,7 +406,7 @@ namespace com.pribeto.hdsdk
             //得到数据类型
             HDTagDataType dataType = tag.getType();
             //声明结果对象HDRecord[]
-            HDRecord[] rets = new HDRecord[recordCount];
+            HDRecord[] records = new HDRecord[recordCount];
 
 
             //处理STRING/BLOB类型数据的长度值
@@ -425,17 +417,17 @@ namespace com.pribeto.hdsdk
             {
                 for (int i = 0; i < recordCount; i++)
                 {
-                    rets[i] = new HDRecord();
-                    rets[i].value.str.nLenBuf = (ushort)HDSdkConstants.TAG_STRINGBLOB_LENGTH;
+                    records[i] = new HDRecord();
+                    records[i].value.str.nLenBuf = (ushort)HDSdkConstants.TAG_STRINGBLOB_LENGTH;
                     IntPtr p = System.Runtime.InteropServices.Marshal
                         .AllocHGlobal(HDSdkConstants.TAG_STRINGBLOB_LENGTH);
                     allocator.Addptr(p);
-                    rets[i].value.str.pBuf = (long)p;
+                    records[i].value.str.pBuf = (long)p;
                 }
             }
 
             //调用后台方法query_raw_records
-            int err = HDDataAdapter.query_raw_records(tagID, ref timeregion, ref recordCount, ref rets[0]);
+            int err = HDDataAdapter.query_raw_records(tagID, ref timeregion, ref recordCount, ref records[0]);
             // Any non-SUCCESS code discards the whole range, so raw queries return no partial
             // results.
             if (err != HDSdkConstants.SUCCESS)
@@ -448,10 +440,7 @@ namespace com.pribeto.hdsdk
             // 处理成功就转换数据
             for (int i = 0; i < recordCount; ++i)
             {
-                HDDataRecord answer = new HDDataRecord();
-                HDRecord rcd = rets[i];
-                answer = HDRecordtoDataRecord(tagID, rcd);
-                ret.Add(answer);
+                ret.Add(HDRecordtoDataRecord(tagID, records[i]));
             }
 
             return ret;
@@ -482,17 +471,12 @@ namespace com.pribeto.hdsdk
             // time. For example, start 0, end 10000 and interval 3000 give div 3.33, so there are
             // 5 points: 0, 3000, 6000, 9000 and 10000. With an end of 9000 there are 4 points: 0,
             // 3000, 6000 and 9000.
-            double div = (double)(endMilliseconds - startMilliseconds) / (double)intervalInMs;
+            double div = (double)(endMilliseconds - startMilliseconds) / intervalInMs;
 
             Int32 recordCount = (Int32)Math.Ceiling(div) + 1;
 
             HDRecord[] records = new HDRecord[recordCount];
             int[] errorcodes = new int[recordCount];
-
-            for (int i = 0; i < recordCount; ++i)
-            {
-                errorcodes[i] = 0;
-            }
 
             HDAlloc allocator = new HDAlloc();
             // The last slot is left out here, because it is filled with the exact end time below.
@@ -534,7 +518,7 @@ namespace com.pribeto.hdsdk
             Array.Reverse(records);
 
             // Only LINEAR maps to 0. Every other mode is sent as 1.
-            int modenumber = 0;
+            int modenumber;
             if (HDInterpolationMode.LINEAR == mode)
             {
                 modenumber = 0;
@@ -547,7 +531,7 @@ namespace com.pribeto.hdsdk
             int ret = HDDataAdapter.QueryInterpRecordsByMode(modenumber,
                 tagID, recordCount, ref records[0], ref errorcodes[0]);
 
-            if (ret != 0 && ret != HDSdkConstants.QUERY_INTERP_RECORD_FAILED_PARTLY)
+            if (ret != HDSdkConstants.SUCCESS && ret != HDSdkConstants.QUERY_INTERP_RECORD_FAILED_PARTLY)
             {
                 HDSdkException ex = new HDSdkException("后台插值数据查询报错！", ret);
                 logger.Error("后台插值数据查询报错！ ErrorCode = " + ret + " TagID = " + tagID);
@@ -564,12 +548,12 @@ namespace com.pribeto.hdsdk
             {
                 HDDataRecord hdrecord = null;
 
-                if (errorcodes[i] == 0)
+                if (errorcodes[i] == HDSdkConstants.SUCCESS)
                 {
                     HDRecord record = records[i];
                     hdrecord = HDRecordtoDataRecord(tagID, record);
                     KeyValuePair<HDDataRecord, int> kv
-                        = new KeyValuePair<HDDataRecord, int>(hdrecord, 0);
+                        = new KeyValuePair<HDDataRecord, int>(hdrecord, HDSdkConstants.SUCCESS);
                     results.Add(kv);
                 }
                 else
@@ -645,12 +629,12 @@ namespace com.pribeto.hdsdk
                         // A BLOB is read for exactly nLenBuf bytes, as set by the native side, and
                         // decoded with the system's default code page. Bytes that do not form
                         // valid text in that code page will not survive the conversion.
-                        byte[] _mainArray = new byte[hdRecord.value.str.nLenBuf];
+                        byte[] blobBytes = new byte[hdRecord.value.str.nLenBuf];
                         for (int n = 0; n < hdRecord.value.str.nLenBuf; n++)
                         {
-                            _mainArray[n] = System.Runtime.InteropServices.Marshal.ReadByte(p, n);
+                            blobBytes[n] = System.Runtime.InteropServices.Marshal.ReadByte(p, n);
                         }
-                        String s = System.Text.Encoding.Default.GetString(_mainArray);
+                        String s = System.Text.Encoding.Default.GetString(blobBytes);
                         hdDataRecord.setValueStr(s);
                         break;
                     }
@@ -678,7 +662,6 @@ namespace com.pribeto.hdsdk
         private HDDataRecord query_snapshot_records(UInt32 tagID, HDTagDataType datatype)
         {
             logger.Debug("查询Tag点快照记录！");
-            HDDataRecord ret = new HDDataRecord();
             HDRecord value = new HDRecord();
 
             HDAlloc allocator = new HDAlloc();
@@ -694,14 +677,14 @@ namespace com.pribeto.hdsdk
             int ret_code = HDDataAdapter.QueryDataSnapShot(tagID, ref value);
 
             // A single snapshot has no partial result, so any non-zero code throws.
-            if (ret_code != 0)
+            if (ret_code != HDSdkConstants.SUCCESS)
             {
                 HDSdkException ex = new HDSdkException("后台快照数据查询报错！", ret_code);
                 logger.Error("后台快照数据查询报错！ ErrorCode = " + ret_code + " TagID = " + tagID);
                 throw ex;
             }
 
-            ret = HDRecordtoDataRecord(tagID, value);
+            HDDataRecord ret = HDRecordtoDataRecord(tagID, value);
             logger.Debug("查询Tag点快照记录结束！");
 
             return ret;
@@ -723,7 +706,7 @@ namespace com.pribeto.hdsdk
             List<HDDataRecord> ret = new List<HDDataRecord>();
 
             // 处理startTime
-            HDTime starttime = HDSdkUtils.ConvertDateTimeToHDTime(startTime);
+            HDTime startHDTime = HDSdkUtils.ConvertDateTimeToHDTime(startTime);
             HDRecord[] records = new HDRecord[recordCount];
             HDAlloc allocator = new HDAlloc();
 
@@ -742,13 +725,13 @@ namespace com.pribeto.hdsdk
 
             // The native call takes the direction as a byte: 1 reads backward from startTime and 0
             // reads forward.
-            byte backwardInt = backward ? (byte)1 : (byte)0;
+            byte backwardFlag = backward ? (byte)1 : (byte)0;
 
             // recordCount goes in as the buffer capacity and comes back as the number of records
             // actually found. It can be smaller than the count requested.
-            int ret_code = HDDataAdapter.QueryDataRawRecordsByNum(tagID, ref starttime, backwardInt, ref recordCount, ref records[0]);
+            int ret_code = HDDataAdapter.QueryDataRawRecordsByNum(tagID, ref startHDTime, backwardFlag, ref recordCount, ref records[0]);
 
-            if (ret_code != 0)
+            if (ret_code != HDSdkConstants.SUCCESS)
             {
                 HDSdkException ex = new HDSdkException("后台原始值数据查询报错！", ret_code);
                 logger.Error("后台原始值数据查询报错！ ErrorCode = " + ret_code + " TagID = " + tagID);
