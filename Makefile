@@ -26,9 +26,9 @@ native: $(NATIVE)/libhdKingAPI.so $(NATIVE)/libkernel32.so
 # Every output folder that loads the stand-ins gets symlinks to the one build of each.
 build: native
 	$(DOTNET) tests/Tests.csproj
-	$(DOTNET) 002_compribetohdsdk/example/example.csproj
+	$(DOTNET) hdsdk/example/example.csproj
 	$(DOTNET) stubs/ExcelHost/ExcelHost.csproj
-	for d in tests/$(BIN) 002_compribetohdsdk/example/$(BIN) stubs/ExcelHost/$(BIN); do \
+	for d in tests/$(BIN) hdsdk/example/$(BIN) stubs/ExcelHost/$(BIN); do \
 	  ln -sf $(CURDIR)/$(NATIVE)/libhdKingAPI.so $$d/libhdKingAPI.so; \
 	  ln -sf $(CURDIR)/$(NATIVE)/libkernel32.so $$d/libkernel32.so; \
 	done
@@ -37,7 +37,7 @@ test: build
 	xvfb-run -a mono $(XUNIT) tests/$(BIN)/Tests.dll -noshadow
 
 example: build
-	HDKINGAPI_STORE=$(CURDIR)/build/demo.store mono 002_compribetohdsdk/example/$(BIN)/example.exe 127.0.0.1 5678
+	HDKINGAPI_STORE=$(CURDIR)/build/demo.store mono hdsdk/example/$(BIN)/example.exe 127.0.0.1 5678
 
 run: build
 	HDKINGAPI_STORE=$(CURDIR)/build/demo.store mono stubs/ExcelHost/$(BIN)/ExcelHost.exe

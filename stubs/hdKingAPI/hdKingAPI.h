@@ -1,7 +1,7 @@
 /*
  * hdKingAPI.h - declarations of the stand-in for the historian's native client library
  * hdKingAPI.dll (see hdKingAPI.c). The structs mirror the C# structs of
- * 002_compribetohdsdk/src/adapter field by field, in the same order, with natural alignment
+ * hdsdk/src/adapter field by field, in the same order, with natural alignment
  * (ByValTStr N -> char[N], C# bool -> int32_t unless marshalled as one byte).
  */
 #ifndef HDKINGAPI_H
